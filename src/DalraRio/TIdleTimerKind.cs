@@ -1,0 +1,10 @@
+namespace DalraRio
+{
+  using ValueType = System.ValueType;
+  [Borland.Delphi.TUnitName(@"DalraRio")]
+  public enum TIdleTimerKind : byte
+  {
+    itApplication = 0,
+    itSystem = 1,
+  }
+}
