@@ -9,6 +9,7 @@ namespace DalraRio
     using Borland.Vcl.Classes;
     using Borland.Vcl.Dialogs;
     using Borland.Vcl.Forms;
+    using Borland.Vcl.Messages;
     using Borland.Vcl.SysUtils;
     using Borland.Vcl.Variants;
     using Borland.Vcl.Windows;
@@ -50,9 +51,31 @@ namespace DalraRio
 
     public partial class TCustomTimer : Component, Borland.Vcl.Classes.__nf5c2e5201f92e8f1eee2e061, Borland.Vcl.Classes.__n25f2fd84ce619450d147d096, IDisposable
     {
+        internal uint FInterval;
+        internal bool FEnabled;
+        internal TNotifyEvent FOnTimer;
+        internal uint FWindowHandle;
+        internal bool Disposed_;
+
         static TCustomTimer()
         {
             RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+        }
+
+        /// <summary>
+        /// The TWndMethod of the hidden window: each WM_TIMER runs Timer, and every other message
+        /// gets the default window procedure's result.
+        /// </summary>
+        protected internal void WndProc(TMessage Message)
+        {
+            if (Message.Msg == 0x113)
+            {
+                this.Timer();
+            }
+            else
+            {
+                Message.Result = Borland.Vcl.Windows.Unit.DefWindowProc(this.FWindowHandle, Message.Msg, Message.WParam, Message.LParam);
+            }
         }
 
         /// <summary>
@@ -583,7 +606,7 @@ namespace DalraRio
             TObjectHelper.Free(this);
         }
 
-        [return: TAliasType(typeof(TClass))]
+        [return: TAliasType(typeof(__na21253d601aa31a4612b438b))]
         public __na21253d601aa31a4612b438b ClassType()
         {
             return TObjectHelper.ClassType(this);
@@ -599,7 +622,7 @@ namespace DalraRio
             return TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: TAliasType(typeof(TClass))]
+        [return: TAliasType(typeof(__na21253d601aa31a4612b438b))]
         public static __na21253d601aa31a4612b438b ClassParent(TCustomTimerClass Self)
         {
             return TObjectHelper.ClassParent(Self);
@@ -638,6 +661,8 @@ namespace DalraRio
         [ComVisible(false), CLSCompliant(false)]
         public partial class TCustomTimerClass : __na21253d601aa31a4612b438b
         {
+            public static TCustomTimer.TCustomTimerClass CustomTimerInstance;
+
             public TCustomTimerClass()
             {
                 this.FInstanceTypeHandle = typeof(TCustomTimer).TypeHandle;
@@ -667,9 +692,69 @@ namespace DalraRio
 
     public partial class TDalraRio : TCustomTimer
     {
+        internal new uint FInterval;
+        internal TNotifyEvent FOnIdle;
+        internal TNotifyEvent FOnResume;
+        internal TIdleTimerKind FKind;
+        internal bool FRegistered;
+        internal double FVersion;
+        internal bool FSystemIdleWasFired;
+        internal double FApplicationIdleStartDateTime;
+        internal bool FApplicationIdleWasFired;
+
         static TDalraRio()
         {
             RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+        }
+
+        /// <summary>
+        /// The OnTimer handler, run every tick. OnIdle is raised once when the idle time reaches
+        /// FInterval: in itApplication the time since the last counted input message, in itSystem
+        /// the time since the user's last input to the display. In itSystem, input below the
+        /// threshold re-arms it; in itApplication that is done by SetApplicationIdleStartDateTime.
+        /// </summary>
+        protected internal void DoTimer(object Sender)
+        {
+            if (this.FKind == TIdleTimerKind.itApplication)
+            {
+                if ((this.FInterval > 0) && (this.FInterval <= this.GetApplicationIdleTime()) && !this.FApplicationIdleWasFired)
+                {
+                    this.FApplicationIdleWasFired = true;
+                    if (this.FOnIdle != null)
+                    {
+                        this.FOnIdle((Component) this);
+                    }
+                }
+            }
+            else
+            {
+                tagLASTINPUTINFO LastInput = new tagLASTINPUTINFO();
+                LastInput.cbSize = (uint) Marshal.SizeOf(typeof(tagLASTINPUTINFO));
+                Borland.Vcl.Windows.Unit.GetLastInputInfo(ref LastInput);
+                if ((Borland.Vcl.Windows.Unit.GetTickCount() - LastInput.dwTime) >= this.FInterval)
+                {
+                    if (!this.FSystemIdleWasFired)
+                    {
+                        this.FSystemIdleWasFired = true;
+                        if (this.FOnIdle != null)
+                        {
+                            this.FOnIdle((Component) this);
+                        }
+                    }
+                }
+                else
+                {
+                    this.FSystemIdleWasFired = false;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Milliseconds since the application idle clock was last restarted. TDateTime counts days.
+        /// </summary>
+        protected internal double GetApplicationIdleTime()
+        {
+            return (Borland.Vcl.SysUtils.Unit.Now() - this.FApplicationIdleStartDateTime) * 86400000.0;
         }
 
         internal void SetOnIdle([In] TNotifyEvent Value)
@@ -913,6 +998,8 @@ namespace DalraRio
         [ComVisible(false), CLSCompliant(false)]
         public partial class TDalraRioClass : TCustomTimer.TCustomTimerClass
         {
+            public static TDalraRio.TDalraRioClass IdleTimerInstance;
+
             /// <summary>
             /// The parent class reference comes from the static field set in TCustomTimerClass's
             /// static constructor, so that class is initialized first.
