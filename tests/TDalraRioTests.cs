@@ -19,6 +19,16 @@ namespace DalraRio.Tests
             return Rio;
         }
 
+        /// <summary>Creates the component in itApplication and waits for its first OnIdle.</summary>
+        TDalraRio CreateIdleInApplication(uint Interval, Form Owner = null)
+        {
+            TDalraRio Rio = Create(Owner);
+            Rio.Kind = TIdleTimerKind.itApplication;
+            Rio.Interval = Interval;
+            Assert.True(Host.PumpUntil(() => Idles == 1, 3000));
+            return Rio;
+        }
+
         [Fact]
         public void RegisterHandsTheClassToTheIdeWhoseConstructorCreatesItInTheOwner()
         {
@@ -69,11 +79,8 @@ namespace DalraRio.Tests
         public void ApplicationIdleResumesOnKeyOrButtonDownButNotOnMouseMove()
         {
             using (Form Window = Host.ShowForm())
-            using (TDalraRio Rio = Create(Window))
+            using (TDalraRio Rio = CreateIdleInApplication(300, Window))
             {
-                Rio.Kind = TIdleTimerKind.itApplication;
-                Rio.Interval = 300;
-                Assert.True(Host.PumpUntil(() => Idles == 1, 3000));
                 Host.MoveTo(Window);
                 Host.Pump(400);
                 Assert.Equal(new[] { 1, 0 }, new[] { Idles, Resumes });
@@ -90,11 +97,8 @@ namespace DalraRio.Tests
         [Fact]
         public void ResetApplicationIdleTimeRestartsTheIdleClock()
         {
-            using (TDalraRio Rio = Create())
+            using (TDalraRio Rio = CreateIdleInApplication(300))
             {
-                Rio.Kind = TIdleTimerKind.itApplication;
-                Rio.Interval = 300;
-                Assert.True(Host.PumpUntil(() => Idles == 1, 3000));
                 Stopwatch SinceReset = Stopwatch.StartNew();
                 Rio.ResetApplicationIdleTime();
                 Assert.True(Host.PumpUntil(() => Idles == 2, 3000));
@@ -152,11 +156,8 @@ namespace DalraRio.Tests
         [Fact]
         public void AssigningTheSameKindAgainLeavesTheIdleClockAlone()
         {
-            using (TDalraRio Rio = Create())
+            using (TDalraRio Rio = CreateIdleInApplication(200))
             {
-                Rio.Kind = TIdleTimerKind.itApplication;
-                Rio.Interval = 200;
-                Assert.True(Host.PumpUntil(() => Idles == 1, 3000));
                 Rio.Kind = TIdleTimerKind.itApplication;
                 Host.Pump(500);
                 Assert.Equal(1, Idles);
