@@ -1,7 +1,6 @@
 // Stand-in for Borland's VCL.NET runtime (Borland.Delphi.dll): the class-reference base, the
 // attributes and TObjectHelper that the component calls, written on .NET reflection.
 using System;
-using System.ComponentModel;
 using System.Reflection;
 
 namespace Borland.Delphi
