@@ -134,6 +134,7 @@ namespace DalraRio.Tests
             Assert.Equal(0, Idles);
             Borland.Vcl.Forms.Unit.Application.OnMessage = delegate { };
             Rio.Dispose();
+            Create().Dispose(); // in itSystem it has no handler of its own to remove
             Assert.NotNull(Borland.Vcl.Forms.Unit.Application.OnMessage);
             Borland.Vcl.Forms.Unit.Application.OnMessage = null;
         }

@@ -872,15 +872,19 @@ namespace DalraRio
         }
 
         /// <summary>
-        /// The handler is cleared first so that no further messages call into this object. Setting
-        /// Enabled to false makes the base Dispose kill the timer. As in SetKind, OnMessage is left
-        /// null and not restored.
+        /// In itApplication the handler is cleared first so that no further messages call into this
+        /// object; in itSystem the component installed none, so the application's own is kept.
+        /// Setting Enabled to false makes the base Dispose kill the timer. As in SetKind, OnMessage
+        /// is left null and not restored.
         /// </summary>
         public override void Dispose()
         {
             if (!this.Disposed_)
             {
-                Borland.Vcl.Forms.Unit.Application.OnMessage = (TMessageEvent) null;
+                if (this.FKind == TIdleTimerKind.itApplication)
+                {
+                    Borland.Vcl.Forms.Unit.Application.OnMessage = (TMessageEvent) null;
+                }
                 this.Enabled = false;
                 base.Dispose();
                 this.Disposed_ = true;

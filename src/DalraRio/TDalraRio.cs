@@ -126,8 +126,10 @@ namespace DalraRio //SolveLio
     {
       if ( ! this.Disposed_ ) {
          // Detaching the message hook first keeps the application from calling into a disposed
-         // component.
-         Forms.Application.OnMessage = null;
+         // component; in itSystem it hooked nothing, so the application's own handler stays.
+         if ( FKind == TIdleTimerKind.itApplication ) {
+            Forms.Application.OnMessage = null;
+         }
 
          this.Enabled = false;
          base.Dispose();
