@@ -832,9 +832,10 @@ namespace DalraRio
 
         /// <summary>
         /// Constructor order matters. base.Interval = 10 goes through SetInterval, which starts the
-        /// window timer with a 10 ms period because OnTimer was just hooked to DoTimer. FInterval
-        /// is then overwritten with 0x1388 (5000) directly, with no UpdateTimer call. So the OS
-        /// timer keeps ticking every 10 ms, while FInterval from then on holds the idle threshold.
+        /// window timer with a 10 ms period because OnTimer was just hooked to DoTimer. TDalraRio's
+        /// own FInterval is then set to 0x1388 (5000) directly, with no UpdateTimer call, and the
+        /// base keeps 10 in its field. So the OS timer keeps ticking every 10 ms, also when Enabled
+        /// restarts it, while FInterval from then on holds the idle threshold.
         /// Example: a tick every 10 ms, and idle reported after 5000.
         /// </summary>
         public TDalraRio(Component AOwner) : base(AOwner)
