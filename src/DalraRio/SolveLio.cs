@@ -116,7 +116,7 @@ namespace DalraRio
         /// </summary>
         internal void SetOnTimer(TNotifyEvent Value)
         {
-            this.FOnTimer = (TNotifyEvent) Value;
+            this.FOnTimer = Value;
             this.UpdateTimer();
         }
 
@@ -144,13 +144,13 @@ namespace DalraRio
         [MethodImpl(MethodImplOptions.Synchronized)]
         protected internal TNotifyEvent get_OnTimer()
         {
-            return (TNotifyEvent) this.FOnTimer;
+            return this.FOnTimer;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         protected internal void set_OnTimer(TNotifyEvent Value)
         {
-            this.SetOnTimer((TNotifyEvent) Value);
+            this.SetOnTimer(Value);
         }
 
         /// <summary>
@@ -184,7 +184,7 @@ namespace DalraRio
         {
             if (this.FOnTimer != null)
             {
-                ((TNotifyEvent) ((TNotifyEvent) this.FOnTimer))(this);
+                this.FOnTimer(this);
             }
         }
 
@@ -722,7 +722,7 @@ namespace DalraRio
                     this.FApplicationIdleWasFired = true;
                     if (this.FOnIdle != null)
                     {
-                        this.FOnIdle((Component) this);
+                        this.FOnIdle(this);
                     }
                 }
             }
@@ -738,7 +738,7 @@ namespace DalraRio
                         this.FSystemIdleWasFired = true;
                         if (this.FOnIdle != null)
                         {
-                            this.FOnIdle((Component) this);
+                            this.FOnIdle(this);
                         }
                     }
                 }
@@ -759,7 +759,7 @@ namespace DalraRio
 
         internal void SetOnIdle([In] TNotifyEvent Value)
         {
-            this.FOnIdle = (TNotifyEvent) Value;
+            this.FOnIdle = Value;
         }
         
         /// <summary>
@@ -782,7 +782,7 @@ namespace DalraRio
                 }
                 else
                 {
-                    Borland.Vcl.Forms.Unit.Application.OnMessage = (TMessageEvent) null;
+                    Borland.Vcl.Forms.Unit.Application.OnMessage = null;
                 }
             }
         }
@@ -812,7 +812,7 @@ namespace DalraRio
                 // below, because afterwards the measured idle time would be near zero.
                 if (((this.FKind == TIdleTimerKind.itApplication) && (this.FInterval > 0)) && ((this.FInterval <= this.GetApplicationIdleTime()) && (this.FOnResume != null)))
                 {
-                    this.FOnResume((Component) this);
+                    this.FOnResume(this);
                 }
                 // Every counted input restarts the idle span. Clearing the fired flag lets the
                 // next idle period raise OnIdle again.
@@ -884,7 +884,7 @@ namespace DalraRio
             {
                 if (this.FKind == TIdleTimerKind.itApplication)
                 {
-                    Borland.Vcl.Forms.Unit.Application.OnMessage = (TMessageEvent) null;
+                    Borland.Vcl.Forms.Unit.Application.OnMessage = null;
                 }
                 this.Enabled = false;
                 base.Dispose();
@@ -937,13 +937,13 @@ namespace DalraRio
         [MethodImpl(MethodImplOptions.Synchronized)]
         public TNotifyEvent get_OnIdle()
         {
-            return (TNotifyEvent) this.FOnIdle;
+            return this.FOnIdle;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         public void set_OnIdle([In] TNotifyEvent Value)
         {
-            this.SetOnIdle((TNotifyEvent) Value);
+            this.SetOnIdle(Value);
         }
 
         /// <summary>
@@ -970,13 +970,13 @@ namespace DalraRio
         [MethodImpl(MethodImplOptions.Synchronized)]
         public TNotifyEvent get_OnResume()
         {
-            return (TNotifyEvent) this.FOnResume;
+            return this.FOnResume;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         public void set_OnResume(TNotifyEvent Value)
         {
-            this.FOnResume = (TNotifyEvent) Value;
+            this.FOnResume = Value;
         }
 
         /// <summary>
