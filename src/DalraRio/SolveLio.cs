@@ -202,7 +202,7 @@ namespace DalraRio
         }
 
         /// <summary>
-        /// Default period 0x3e8 = 1000 ms, enabled. The hidden window from AllocateHWnd is the
+        /// Default period 1000 ms, enabled. The hidden window from AllocateHWnd is the
         /// target of SetTimer, and WndProc receives its messages. No timer starts yet, because
         /// FOnTimer is still null.
         /// </summary>
@@ -210,7 +210,7 @@ namespace DalraRio
         {
             TComponentHelper.Create(this, AOwner);
             this.FEnabled = true;
-            this.FInterval = 0x3e8;
+            this.FInterval = 1000;
             this.FWindowHandle = Borland.Vcl.WinUtils.Unit.AllocateHWnd(new TWndMethod(this.WndProc));
         }
 
@@ -833,7 +833,7 @@ namespace DalraRio
         /// <summary>
         /// Constructor order matters. base.Interval = 10 goes through SetInterval, which starts the
         /// window timer with a 10 ms period because OnTimer was just hooked to DoTimer. TDalraRio's
-        /// own FInterval is then set to 0x1388 (5000) directly, with no UpdateTimer call, and the
+        /// own FInterval is then set to 5000 directly, with no UpdateTimer call, and the
         /// base keeps 10 in its field. So the OS timer keeps ticking every 10 ms, also when Enabled
         /// restarts it, while FInterval from then on holds the idle threshold.
         /// Example: a tick every 10 ms, and idle reported after 5000.
@@ -851,7 +851,7 @@ namespace DalraRio
             // kind is fixed to itSystem here, the itApplication block below never runs during
             // construction.
             this.FKind = TIdleTimerKind.itSystem;
-            this.FInterval = 0x1388;
+            this.FInterval = 5000;
             if (this.FKind == TIdleTimerKind.itApplication)
             {
                 this.ResetApplicationIdleTime();
@@ -908,7 +908,7 @@ namespace DalraRio
         /// in the constructor. Routing it through SetInterval would restart the OS timer with the
         /// threshold as its period.
         /// </summary>
-        [Browsable(true), DefaultValue(0x1388)]
+        [Browsable(true), DefaultValue(5000)]
         public uint Interval
         {
             get
