@@ -17,7 +17,7 @@ namespace DalraRio.Units
     {
       // This adds the listed component class to the design-time palette under the category
       // "Example Components".
-      Borland.Vcl.Units.Classes.RegisterComponents("Example Components", new Borland.Delphi.__na21253d601aa31a4612b438b[] { TDalraRio.b.f });
+      Borland.Vcl.Units.Classes.RegisterComponents("Example Components", new Borland.Delphi.__na21253d601aa31a4612b438b[] { TDalraRio.TDalraRioClass.IdleTimerInstance });
     }
 
     public static void Initialize()
