@@ -33,9 +33,7 @@ namespace DalraRio
 
       public virtual object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
       {
-          object Result;
-        Result = new DalraRio.TCustomTimer(AOwner);
-        return Result;
+        return new DalraRio.TCustomTimer(AOwner);
       }
 
       protected internal virtual void UpdateRegistry(bool Register, [System.Runtime.InteropServices.In] string ClassID, [System.Runtime.InteropServices.In] string ProgID)
@@ -111,9 +109,7 @@ namespace DalraRio
     {
       get
       {
-          uint Result;
-        Result = this.FInterval;
-        return Result;
+        return this.FInterval;
       }
       set
       {
@@ -124,9 +120,7 @@ namespace DalraRio
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
     protected internal Borland.Vcl.TNotifyEvent get_OnTimer()
     {
-        Borland.Vcl.TNotifyEvent Result;
-      Result = this.FOnTimer;
-      return Result;
+      return this.FOnTimer;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -173,9 +167,7 @@ namespace DalraRio
     {
       get
       {
-          bool Result;
-        Result = this.FEnabled;
-        return Result;
+        return this.FEnabled;
       }
       set
       {
@@ -222,18 +214,14 @@ namespace DalraRio
     [return: Borland.Vcl.TComponentName]
     protected internal System.String GetName()
     {
-        System.String Result;
-      Result = Borland.Vcl.TComponentHelper.GetName(this);
-      return Result;
+      return Borland.Vcl.TComponentHelper.GetName(this);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
     [return: Borland.Vcl.TComponentName]
     public System.String get_Name()
     {
-        System.String Result;
-      Result = this.GetName();
-      return Result;
+      return this.GetName();
     }
 
     protected internal virtual void SetName([System.Runtime.InteropServices.In] [Borland.Vcl.TComponentName] System.String NewName)
@@ -254,17 +242,13 @@ namespace DalraRio
 
     public System.Boolean stored_Name()
     {
-        System.Boolean Result;
-      Result = Borland.Vcl.TComponentHelper.stored_Name(this);
-      return Result;
+      return Borland.Vcl.TComponentHelper.stored_Name(this);
     }
 
     [return: Borland.Vcl.Variant]
     protected internal System.Object GetTag()
     {
-        System.Object Result;
-      Result = Borland.Vcl.TComponentHelper.GetTag(this);
-      return Result;
+      return Borland.Vcl.TComponentHelper.GetTag(this);
     }
 
     [System.ComponentModel.Browsable(true)]
@@ -274,9 +258,7 @@ namespace DalraRio
       [return: Borland.Vcl.Variant]
       get
       {
-          System.Object Result;
-        Result = this.GetTag();
-        return Result;
+        return this.GetTag();
       }
       [param: Borland.Vcl.Variant]
       set
@@ -317,51 +299,37 @@ namespace DalraRio
 
     protected internal virtual System.ComponentModel.Component GetChildOwner()
     {
-        System.ComponentModel.Component Result;
-      Result = Borland.Vcl.TComponentHelper.GetChildOwner(this);
-      return Result;
+      return Borland.Vcl.TComponentHelper.GetChildOwner(this);
     }
 
     System.ComponentModel.Component Borland.Vcl.__n540d45434920155a96117943.GetChildOwner()
     {
-        System.ComponentModel.Component Result;
-      Result = this.GetChildOwner();
-      return Result;
+      return this.GetChildOwner();
     }
 
     protected internal virtual System.ComponentModel.Component GetChildParent()
     {
-        System.ComponentModel.Component Result;
-      Result = Borland.Vcl.TComponentHelper.GetChildParent(this);
-      return Result;
+      return Borland.Vcl.TComponentHelper.GetChildParent(this);
     }
 
     System.ComponentModel.Component Borland.Vcl.__n540d45434920155a96117943.GetChildParent()
     {
-        System.ComponentModel.Component Result;
-      Result = this.GetChildParent();
-      return Result;
+      return this.GetChildParent();
     }
 
     protected internal virtual System.MarshalByRefObject GetOwner()
     {
-        System.MarshalByRefObject Result;
-      Result = Borland.Vcl.TComponentHelper.GetOwner(this);
-      return Result;
+      return Borland.Vcl.TComponentHelper.GetOwner(this);
     }
 
     System.MarshalByRefObject Borland.Vcl.__n55dcf512b8b3d981086a5e3e.GetOwner()
     {
-        System.MarshalByRefObject Result;
-      Result = this.GetOwner();
-      return Result;
+      return this.GetOwner();
     }
 
     protected internal Borland.Vcl.TComponentSite GetSiteObject()
     {
-        Borland.Vcl.TComponentSite Result;
-      Result = Borland.Vcl.TComponentHelper.GetSiteObject(this);
-      return Result;
+      return Borland.Vcl.TComponentHelper.GetSiteObject(this);
     }
 
     protected internal void HandleDisposed(System.Object Sender, System.EventArgs Args)
@@ -511,16 +479,12 @@ namespace DalraRio
 
     public virtual System.Boolean ExecuteAction(Borland.Vcl.TBasicAction Action)
     {
-        System.Boolean Result;
-      Result = Borland.Vcl.TComponentHelper.ExecuteAction(this, Action);
-      return Result;
+      return Borland.Vcl.TComponentHelper.ExecuteAction(this, Action);
     }
 
     public System.ComponentModel.Component FindComponent([System.Runtime.InteropServices.In] System.String AName)
     {
-        System.ComponentModel.Component Result;
-      Result = Borland.Vcl.TComponentHelper.FindComponent(this, AName);
-      return Result;
+      return Borland.Vcl.TComponentHelper.FindComponent(this, AName);
     }
 
     public void FreeNotification(System.ComponentModel.Component AComponent)
@@ -535,30 +499,22 @@ namespace DalraRio
 
     public Borland.Vcl.TComponentEnumerator GetEnumerator()
     {
-        Borland.Vcl.TComponentEnumerator Result;
-      Result = Borland.Vcl.TComponentHelper.GetEnumerator(this);
-      return Result;
+      return Borland.Vcl.TComponentHelper.GetEnumerator(this);
     }
 
     public virtual System.ComponentModel.Component GetParentComponent()
     {
-        System.ComponentModel.Component Result;
-      Result = Borland.Vcl.TComponentHelper.GetParentComponent(this);
-      return Result;
+      return Borland.Vcl.TComponentHelper.GetParentComponent(this);
     }
 
     public virtual System.String GetNamePath()
     {
-        System.String Result;
-      Result = Borland.Vcl.TComponentHelper.GetNamePath(this);
-      return Result;
+      return Borland.Vcl.TComponentHelper.GetNamePath(this);
     }
 
     public virtual System.Boolean HasParent()
     {
-        System.Boolean Result;
-      Result = Borland.Vcl.TComponentHelper.HasParent(this);
-      return Result;
+      return Borland.Vcl.TComponentHelper.HasParent(this);
     }
 
     public void InsertComponent(System.ComponentModel.Component AComponent)
@@ -583,23 +539,17 @@ namespace DalraRio
 
     public virtual System.Boolean UpdateAction(Borland.Vcl.TBasicAction Action)
     {
-        System.Boolean Result;
-      Result = Borland.Vcl.TComponentHelper.UpdateAction(this, Action);
-      return Result;
+      return Borland.Vcl.TComponentHelper.UpdateAction(this, Action);
     }
 
     public System.Boolean IsImplementorOf([System.Runtime.InteropServices.In] [Borland.Delphi.IInterface] System.Object I)
     {
-        System.Boolean Result;
-      Result = Borland.Vcl.TComponentHelper.IsImplementorOf(this, I);
-      return Result;
+      return Borland.Vcl.TComponentHelper.IsImplementorOf(this, I);
     }
 
     public System.Boolean ReferenceInterface([System.Runtime.InteropServices.In] [Borland.Delphi.IInterface] System.Object I, Borland.Vcl.TOperation Operation)
     {
-        System.Boolean Result;
-      Result = Borland.Vcl.TComponentHelper.ReferenceInterface(this, I, Operation);
-      return Result;
+      return Borland.Vcl.TComponentHelper.ReferenceInterface(this, I, Operation);
     }
 
     public static void ChangeComponentName(System.ComponentModel.Component Instance, [System.Runtime.InteropServices.In] System.String NewName)
@@ -629,9 +579,7 @@ namespace DalraRio
 
     public virtual Borland.Vcl.IDesignerNotify GetRootDesigner()
     {
-        Borland.Vcl.IDesignerNotify Result;
-      Result = Borland.Vcl.TPersistentHelper.GetRootDesigner(this);
-      return Result;
+      return Borland.Vcl.TPersistentHelper.GetRootDesigner(this);
     }
 
     public void Free()

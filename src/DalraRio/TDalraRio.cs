@@ -150,9 +150,7 @@ namespace DalraRio //SolveLio
     public uint Interval
     {
       get {
-        uint Result;
-        Result = FInterval;
-        return ( Result );
+        return FInterval;
       }
       set {
         FInterval = value;
@@ -164,9 +162,7 @@ namespace DalraRio //SolveLio
     public TIdleTimerKind Kind
     {
       get {
-        TIdleTimerKind Result;
-        Result = FKind;
-        return ( Result );
+        return FKind;
       }
       set {
         SetKind(value);
@@ -177,9 +173,7 @@ namespace DalraRio //SolveLio
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TNotifyEvent get_OnIdle()
     {
-      TNotifyEvent Result;
-      Result = FOnIdle;
-      return ( Result );
+      return FOnIdle;
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -209,9 +203,7 @@ namespace DalraRio //SolveLio
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TNotifyEvent get_OnResume()
     {
-      TNotifyEvent Result;
-      Result = FOnResume;
-      return ( Result );
+      return FOnResume;
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
