@@ -5,7 +5,6 @@ using Borland.Delphi;
 using Borland.Vcl;
 namespace DalraRio
 {
-  using ValueType = System.ValueType;
   /// <summary>
   /// TCustomTimer
   /// </summary>

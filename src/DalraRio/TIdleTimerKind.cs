@@ -1,6 +1,5 @@
 namespace DalraRio
 {
-  using ValueType = System.ValueType;
   [Borland.Delphi.TUnitName(@"DalraRio")]
   public enum TIdleTimerKind : byte
   {

@@ -5,7 +5,6 @@ using Borland.Vcl;
 using Borland.Vcl.Units;
 namespace DalraRio.Units
 {
-  using ValueType = System.ValueType;
   public sealed class DalraRio
   {
     /// <summary>

@@ -4,7 +4,6 @@ using Borland.Delphi;
 using Borland.Vcl;
 namespace Borland.Vcl.Units
 {
-  using ValueType = System.ValueType;
   /// <summary>
   /// Windows
   /// </summary>
